@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour; attaching it changes nothing.
+/// </summary>
+public class FameFinishedControlScript : MonoBehaviour 
+{
+	void Start ()
+	{
+		
+	}
+	
+	void Update ()
+	{
+	
+	}
+}
