@@ -51,6 +51,8 @@ public class GameFinishedControlScript : MonoBehaviour
 
 		//--
 		
+		m_restartButton.SetActive(true);
+		
 		m_menuButton.SetActive(true);
 		
 		//-- Fade
@@ -59,6 +61,8 @@ public class GameFinishedControlScript : MonoBehaviour
 		{
 			iTween.FadeFrom(m_infoPopup_bg, 0, 0.5f);
 			iTween.FadeFrom(m_infoPopup_text, 0, 0.5f);
+			
+			iTween.FadeFrom(m_restartButton, 0, 0.5f);
 			
 			iTween.FadeFrom(m_menuButton, 0, 0.5f);
 			
@@ -70,6 +74,8 @@ public class GameFinishedControlScript : MonoBehaviour
 		{
 			iTween.FadeTo(m_infoPopup_bg, 1, 0.5f);
 			iTween.FadeTo(m_infoPopup_text, 1, 0.5f);
+			
+			iTween.FadeTo(m_restartButton, 1, 0.5f);
 			
 			iTween.FadeTo(m_menuButton, 1, 0.5f);
 		}
@@ -97,6 +103,8 @@ public class GameFinishedControlScript : MonoBehaviour
 		m_restarting 				= true;
 
 		//-- Hide popup
+		
+		iTween.FadeTo(m_restartButton, 0, 0.5f);
 		
 		iTween.FadeTo(m_menuButton, 0, 0.5f);
 		
@@ -130,6 +138,8 @@ public class GameFinishedControlScript : MonoBehaviour
 		//--
 		
 		m_infoPopup_bg.transform.parent.gameObject.SetActive(false);
+		
+		m_restartButton.SetActive(false);
 		
 		m_menuButton.SetActive(false);
 		

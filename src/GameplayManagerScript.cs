@@ -1089,10 +1089,6 @@ public class GameplayManagerScript : MonoBehaviour {
 	public void MagnetActivated()
 	{
 		m_magnetUsedOnLevel = true;
-		// The counter is incremented twice for each activation. Because the achievement check uses
-		// ==, it fires only if the counter lands exactly on 100, so the count must stay even for
-		// that to happen.
-		m_magnetActivationsCounter++;
 		m_magnetActivationsCounter++;
 		
 		if (m_magnetActivationsCounter == 100)

@@ -59,9 +59,9 @@ public class Temp_onDevSettingsScript : MonoBehaviour
 		float _minVal = 0.0f;
 		float _maxVal = 1.0f;
 		// Scales 0..1 to 0..255: 0.5 gives 127.5.
-		float _finalVal = _minVal + m_lightShadowScrollBar.GetComponent<tk2dUIScrollbar>().Value * (_maxVal - _minVal);
+		float _finalVal = _minVal + m_blocksS_slider.GetComponent<tk2dUIScrollbar>().Value * (_maxVal - _minVal);
 		_finalVal *= 255.0f;
 				
-		m_lightShadowText.text = _finalVal.ToString();
+		m_blocksS.text = _finalVal.ToString();
 	}
 }
