@@ -89,6 +89,9 @@ public class JobTests : PlayTest
 		Assert.Equal("5", Hud.m_livesText.text);
 		Assert.Equal("00010000", Hud.m_scoreText.text);
 		Assert.False(m_scene.m_popups.activeSelf);
+		
+		Frames(1, "Fire1 JoyKeys");
+		Assert.Equal("00010000", Hud.m_scoreText.text);
 	}
 	
 	[Fact]
@@ -97,6 +100,7 @@ public class JobTests : PlayTest
 		Build();
 		Frames(70);
 		Vector3 l_landscape = CameraSetup.s_globalCameraGroupPosition_rotationHorizontal;
+		RenderSettings.ambientLight = new Color(0, 0, 0);
 		HitAllBlocks();
 		Frames(2);
 		
@@ -105,6 +109,7 @@ public class JobTests : PlayTest
 		Assert.Equal(PlayerPrefs.GetInt("m_points"), PlayerPrefs.GetInt("LevelHighScore1"));
 		Assert.Equal(14, PlayerPrefs.GetInt("m_destroyedBlocksCounter"));
 		Assert.Equal(14, m_scene.m_layout.GetComponentsInChildren<BlockControl>().Length - 1);
+		Assert.NotEqual(0.0f, RenderSettings.ambientLight.r);
 		Assert.NotEqual(l_landscape.z, m_scene.m_cameraGroup.transform.position.z);
 		Frames(80);
 		Assert.Equal(l_landscape.z, m_scene.m_cameraGroup.transform.position.z, 3);
@@ -207,6 +212,9 @@ public class JobTests : PlayTest
 		
 		Frames(1, "Fire1 mouse");
 		Assert.False(m_scene.m_ball.GetComponent<BallControl>().m_stickyPadCatchedBall);
+		HitAllBlocks();
+		Frames(1);
+		Assert.False(Unlocked("finishLevelWithoutBonus"));
 	}
 	
 	[Fact]
