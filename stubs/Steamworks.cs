@@ -27,12 +27,10 @@ namespace Steamworks
 
 	public struct UserStatsReceived_t
 	{
-		public ulong m_nGameID;
 	}
 
 	public struct UserStatsStored_t
 	{
-		public ulong m_nGameID;
 	}
 
 	public struct UserAchievementStored_t
@@ -120,7 +118,7 @@ namespace Steamworks
 
 		public static bool RequestCurrentStats()
 		{
-			SteamAPI.Post(new UserStatsReceived_t { m_nGameID = SteamAPI.APP_ID });
+			SteamAPI.Post(new UserStatsReceived_t());
 			return true;
 		}
 

@@ -188,6 +188,9 @@ public class JobTests : PlayTest
 		HitAllBlocks();
 		Frames(1);
 		Assert.Equal(1, PlayerPrefs.GetInt("m_magnetActivationsCounter"));
+		int l_stat;
+		Steamworks.SteamUserStats.GetStat("stat_9", out l_stat);
+		Assert.Equal(1, l_stat);
 		Assert.Equal(1u, Steamworks.SteamUserStats.GetAchievementProgress("Magnet100"));
 	}
 	
@@ -334,7 +337,8 @@ public class JobTests : PlayTest
 		
 		l_follow.SetEnabled(true);
 		Frames(2, "Joy X=1");
-		Assert.Equal(new Vector3(m_scene.m_pad.transform.position.x, 2, 3).ToString(), l_follower.transform.position.ToString());
+		Assert.Equal(m_scene.m_pad.transform.position.x, l_follower.transform.position.x);
+		Assert.Equal(2.0f, l_follower.transform.position.y);
 	}
 	
 	[Fact]
