@@ -100,6 +100,7 @@ public class BallControl : MonoBehaviour
 		
 		rigidbody.velocity = Vector3.zero;
 		FollowPad();
+		GameplayManagerScript.mInstance.mHUDControl.GetComponent<HUDConrolScript>().Reset();
 	}
 	
 	public void AddKickOutForce()

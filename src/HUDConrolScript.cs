@@ -41,14 +41,14 @@ public class HUDConrolScript : MonoBehaviour
 	
 	public void PauseButtonPressed()
 	{
+		// The menu is shown while PauseGame runs, so it finds its buttons to list or to reset.
 		if (GameplayManagerScript.mInstance.IsPaused())
 		{
-			m_pauseMenu.SetActive(false);
 			GameplayManagerScript.mInstance.PauseGame();
+			m_pauseMenu.SetActive(false);
 		}
 		else if (GameplaySubstatesManager.GetCurrentGameplaySubstate() == GameplaySubstatesManager.gameplaySubstatesEnum.GAMEPLAY_SUBSTATE_MAIN_GAMEPLAY)
 		{
-			// The menu is shown first, so PauseGame finds its buttons.
 			m_pauseMenu.SetActive(true);
 			GameplayManagerScript.mInstance.PauseGame();
 		}

@@ -155,6 +155,18 @@ public class JobTests : PlayTest
 		Assert.False(Manager.IsPaused());
 		Assert.Equal(1.0f, Time.timeScale);
 		Assert.False(m_scene.m_pauseMenu.activeSelf);
+		
+		Steamworks.SteamAPI.ActivateOverlay(true);
+		Frames(2);
+		Frames(1, "Joy Y=-1");
+		Steamworks.SteamAPI.ActivateOverlay(false);
+		Frames(2);
+		Frames(1, "Escape");
+		Assert.Null(PadUIControl.mInstance.m_selectedUIButton);
+		foreach (GameObject l_button in GameObject.FindGameObjectsWithTag("UIButton"))
+		{
+			Assert.Equal(1.0f, l_button.transform.localScale.x, 3);
+		}
 	}
 	
 	[Fact]
@@ -192,6 +204,16 @@ public class JobTests : PlayTest
 		Steamworks.SteamUserStats.GetStat("stat_9", out l_stat);
 		Assert.Equal(1, l_stat);
 		Assert.Equal(1u, Steamworks.SteamUserStats.GetAchievementProgress("Magnet100"));
+		
+		Launch();
+		Frames(2, "Fire2 JoyKeys");
+		LoseBall();
+		Frames(5);
+		Frames(1, "Fire1 mouse");
+		Frames(20);
+		Assert.Equal(15.0f, m_scene.m_ball.rigidbody.velocity.magnitude, 3);
+		Frames(2, "Fire2 JoyKeys");
+		Assert.True(Manager.GetComponent<SoundsManager>().m_chargeSource.isPlaying);
 	}
 	
 	[Fact]
