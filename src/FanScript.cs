@@ -18,8 +18,8 @@ public class FanScript : DefaultAction
 
 	}
 	
-	// Update is called once per frame
-	void Update () 
+	// The push is a continuous force, so it is applied once per physics step.
+	void FixedUpdate () 
 	{	
 		if (m_isEnabled)
 		{

@@ -199,9 +199,9 @@ public class PadUIControl : MonoBehaviour
 				else if(ApplicationInitialSetup.s_sensitivitySettings == 4)
 				{ m_mouseSensitivityModifier = 1.25f; }
 				
-				// Mouse delta goes through the same scaling as the stick, including the factor of
-				// 60.
-				GameplayManagerScript.mInstance.m_padObject.GetComponent<PadControl>().TranslatePad(Input.GetAxisRaw("Mouse X") * Time.deltaTime * m_joystickMovementModifier * m_mouseSensitivityModifier);
+				// Mouse delta is already a distance per frame, so unlike the stick it takes no frame
+				// time: one unit moves the paddle as the stick does in a 60 fps frame.
+				GameplayManagerScript.mInstance.m_padObject.GetComponent<PadControl>().TranslatePad(Input.GetAxisRaw("Mouse X") * m_mouseSensitivityModifier);
 			}
 			
 

@@ -310,6 +310,12 @@ public class JobTests : PlayTest
 		Frames(20);
 		Assert.True(m_scene.m_fan.GetComponent<FanScript>().m_isEnabled);
 		Assert.NotEqual(-6.0f, l_block.transform.position.x);
+		
+		// paused, no physics step runs, so the fan adds no push
+		Frames(1, "Escape");
+		Vector3 l_velocity = l_block.GetComponent<Rigidbody>().velocity;
+		Frames(50);
+		Assert.Equal(l_velocity.x, l_block.GetComponent<Rigidbody>().velocity.x);
 	}
 	
 	[Fact]

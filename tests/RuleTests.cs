@@ -228,7 +228,7 @@ public class RuleTests : PlayTest
 		Frames(1, "Mouse X=1");
 		
 		Assert.Equal(1, PlayerPrefs.GetInt("s_sensitivitySettings"));
-		Assert.Equal(0.6f, m_scene.m_pad.transform.position.x, 3);
+		Assert.Equal(0.5f, m_scene.m_pad.transform.position.x, 3);
 	}
 	
 	[Fact]
