@@ -371,8 +371,7 @@ public class PadUIControl : MonoBehaviour
 	{
 		CleanActiveButtonsList();
 		
-		GameObject[] activeUIButtons = null;
-		activeUIButtons = GameObject.FindGameObjectsWithTag("UIButton");
+		GameObject[] activeUIButtons = GameObject.FindGameObjectsWithTag("UIButton");
 		
 		foreach(GameObject button in activeUIButtons)
 		{
@@ -393,21 +392,21 @@ public class PadUIControl : MonoBehaviour
 	{
 		GameObject result = null;
 		
-		// newDistance stays 99999 until a result exists, so the first qualifying button is always
+		// closestDistance stays 99999 until a result exists, so the first qualifying button is always
 		// taken; equal distances go to the later one.
+		float candidateDistance = 99999.0f;
 		float closestDistance = 99999.0f;
-		float newDistance = 99999.0f;
 		foreach(GameObject UIButton in m_activeUIButtons)
 		{
 			if((int)UIButton.GetComponentInChildren<BoxCollider>().bounds.center.x > m_currentPadPositionX)
 			{
-				closestDistance = Vector2.Distance(UIButton.GetComponentInChildren<BoxCollider>().bounds.center, new Vector2(m_currentPadPositionX, m_currentPadPositionY));
+				candidateDistance = Vector2.Distance(UIButton.GetComponentInChildren<BoxCollider>().bounds.center, new Vector2(m_currentPadPositionX, m_currentPadPositionY));
 				if(result != null)
 				{
-					newDistance = Vector2.Distance(result.GetComponentInChildren<BoxCollider>().bounds.center, new Vector2(m_currentPadPositionX, m_currentPadPositionY));
+					closestDistance = Vector2.Distance(result.GetComponentInChildren<BoxCollider>().bounds.center, new Vector2(m_currentPadPositionX, m_currentPadPositionY));
 				}
 				
-				if(closestDistance <= newDistance)
+				if(candidateDistance <= closestDistance)
 				{
 					result = UIButton;
 				}
@@ -432,19 +431,19 @@ public class PadUIControl : MonoBehaviour
 	{
 		GameObject result = null;
 		
+		float candidateDistance = 99999.0f;
 		float closestDistance = 99999.0f;
-		float newDistance = 99999.0f;
 		foreach(GameObject UIButton in m_activeUIButtons)
 		{
 			if((int)UIButton.GetComponentInChildren<BoxCollider>().bounds.center.x < m_currentPadPositionX)
 			{
-				closestDistance = Vector2.Distance(UIButton.GetComponentInChildren<BoxCollider>().bounds.center, new Vector2(m_currentPadPositionX, m_currentPadPositionY));
+				candidateDistance = Vector2.Distance(UIButton.GetComponentInChildren<BoxCollider>().bounds.center, new Vector2(m_currentPadPositionX, m_currentPadPositionY));
 				if(result != null)
 				{
-					newDistance = Vector2.Distance(result.GetComponentInChildren<BoxCollider>().bounds.center, new Vector2(m_currentPadPositionX, m_currentPadPositionY));
+					closestDistance = Vector2.Distance(result.GetComponentInChildren<BoxCollider>().bounds.center, new Vector2(m_currentPadPositionX, m_currentPadPositionY));
 				}
 				
-				if(closestDistance <= newDistance)
+				if(candidateDistance <= closestDistance)
 				{
 					result = UIButton;
 				}
@@ -467,19 +466,19 @@ public class PadUIControl : MonoBehaviour
 	{
 		GameObject result = null;
 		
+		float candidateDistance = 99999.0f;
 		float closestDistance = 99999.0f;
-		float newDistance = 99999.0f;
 		foreach(GameObject UIButton in m_activeUIButtons)
 		{
 			if((int)UIButton.GetComponentInChildren<BoxCollider>().bounds.center.y > m_currentPadPositionY)
 			{
-				closestDistance = Vector2.Distance(UIButton.GetComponentInChildren<BoxCollider>().bounds.center, new Vector2(m_currentPadPositionX, m_currentPadPositionY));
+				candidateDistance = Vector2.Distance(UIButton.GetComponentInChildren<BoxCollider>().bounds.center, new Vector2(m_currentPadPositionX, m_currentPadPositionY));
 				if(result != null)
 				{
-					newDistance = Vector2.Distance(result.GetComponentInChildren<BoxCollider>().bounds.center, new Vector2(m_currentPadPositionX, m_currentPadPositionY));
+					closestDistance = Vector2.Distance(result.GetComponentInChildren<BoxCollider>().bounds.center, new Vector2(m_currentPadPositionX, m_currentPadPositionY));
 				}
 				
-				if(closestDistance <= newDistance)
+				if(candidateDistance <= closestDistance)
 				{
 					result = UIButton;
 				}
@@ -502,19 +501,19 @@ public class PadUIControl : MonoBehaviour
 	{
 		GameObject result = null;
 		
+		float candidateDistance = 99999.0f;
 		float closestDistance = 99999.0f;
-		float newDistance = 99999.0f;
 		foreach(GameObject UIButton in m_activeUIButtons)
 		{
 			if((int)UIButton.GetComponentInChildren<BoxCollider>().bounds.center.y < m_currentPadPositionY)
 			{
-				closestDistance = Vector2.Distance(UIButton.GetComponentInChildren<BoxCollider>().bounds.center, new Vector2(m_currentPadPositionX, m_currentPadPositionY));
+				candidateDistance = Vector2.Distance(UIButton.GetComponentInChildren<BoxCollider>().bounds.center, new Vector2(m_currentPadPositionX, m_currentPadPositionY));
 				if(result != null)
 				{
-					newDistance = Vector2.Distance(result.GetComponentInChildren<BoxCollider>().bounds.center, new Vector2(m_currentPadPositionX, m_currentPadPositionY));
+					closestDistance = Vector2.Distance(result.GetComponentInChildren<BoxCollider>().bounds.center, new Vector2(m_currentPadPositionX, m_currentPadPositionY));
 				}
 				
-				if(closestDistance <= newDistance)
+				if(candidateDistance <= closestDistance)
 				{
 					result = UIButton;
 				}
