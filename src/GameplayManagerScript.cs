@@ -422,9 +422,9 @@ public class GameplayManagerScript : MonoBehaviour {
 	}
 	
 	 
-	 public void SetNewLevelLoaded(bool p_laoded)
+	 public void SetNewLevelLoaded(bool p_loaded)
 	 {
-	 	mInstance.m_newLevelLoaded = p_laoded;
+	 	mInstance.m_newLevelLoaded = p_loaded;
 	 }
 	
 	public void PushBall(bool p_levelStart)
@@ -441,9 +441,9 @@ public class GameplayManagerScript : MonoBehaviour {
 		if (p_levelStart)
 		{ 
 			ScriptedActionController[] objectsToCheck = mInstance.m_currentLevelLayout.GetComponentsInChildren<ScriptedActionController>();
-			foreach(ScriptedActionController Go in objectsToCheck)
+			foreach(ScriptedActionController controller in objectsToCheck)
 			{
-				Go.ResetTimer();
+				controller.ResetTimer();
 			}
 			mInstance.SetNewLevelLoaded(false);
 		}
@@ -573,10 +573,10 @@ public class GameplayManagerScript : MonoBehaviour {
 		
 		Camera.main.GetComponent<ObjectShake>().Reset();
 		
-		BouncyWallScript[] BouncyBlocksOnLevel = m_currentLevelLayout.GetComponentsInChildren<BouncyWallScript>();
-		foreach(BouncyWallScript Block in BouncyBlocksOnLevel)
+		BouncyWallScript[] bouncyWallsOnLevel = m_currentLevelLayout.GetComponentsInChildren<BouncyWallScript>();
+		foreach(BouncyWallScript bouncyWall in bouncyWallsOnLevel)
 		{
-			Block.Reset();
+			bouncyWall.Reset();
 		}
 		
 		
@@ -620,16 +620,16 @@ public class GameplayManagerScript : MonoBehaviour {
 		
 		BallControl.SetMagnetic(false);
 		
-		BouncyWallScript[] BouncyBlocksOnLevel = m_currentLevelLayout.GetComponentsInChildren<BouncyWallScript>();
-		foreach(BouncyWallScript Block in BouncyBlocksOnLevel)
+		BouncyWallScript[] bouncyWallsOnLevel = m_currentLevelLayout.GetComponentsInChildren<BouncyWallScript>();
+		foreach(BouncyWallScript bouncyWall in bouncyWallsOnLevel)
 		{
-			Block.Reset();
+			bouncyWall.Reset();
 		}
 		
 		ScriptedActionController[] objectsToCheck = mInstance.m_currentLevelLayout.GetComponentsInChildren<ScriptedActionController>();
-		foreach(ScriptedActionController Go in objectsToCheck)
+		foreach(ScriptedActionController controller in objectsToCheck)
 		{
-			Go.Reset();
+			controller.Reset();
 		}
 		
 		BlockControl.ResetLevel();
@@ -852,9 +852,9 @@ public class GameplayManagerScript : MonoBehaviour {
 		}
 		
 		ScriptedActionController[] objectsToCheck = m_currentLevelLayout.GetComponentsInChildren<ScriptedActionController>();
-		foreach(ScriptedActionController Go in objectsToCheck)
+		foreach(ScriptedActionController controller in objectsToCheck)
 		{
-			Go.BlockDestroyed(p_go);
+			controller.BlockDestroyed(p_go);
 		}
 	}
 	
@@ -862,9 +862,9 @@ public class GameplayManagerScript : MonoBehaviour {
 	{
 		
 		ScriptedActionController[] objectsToCheck = m_currentLevelLayout.GetComponentsInChildren<ScriptedActionController>();
-		foreach(ScriptedActionController Go in objectsToCheck)
+		foreach(ScriptedActionController controller in objectsToCheck)
 		{
-			Go.SwitchSwitched(p_go);
+			controller.SwitchSwitched(p_go);
 		}
 	}
 	
@@ -1050,13 +1050,13 @@ public class GameplayManagerScript : MonoBehaviour {
 	{
 		// Each multiplier step costs more bar. Below x2 the divisor is 12; at x3 it is 12+6=18, so
 		// 9 points add 0.5 at x3 against 0.75 at x1.
-		float addMultipler = 12.0f;
+		float fillBarDivisor = 12.0f;
 		
 		if (m_multipler > 1)
 		{
-			addMultipler += m_multipler*2;
+			fillBarDivisor += m_multipler*2;
 		}
-		p_points = p_points/addMultipler;
+		p_points = p_points/fillBarDivisor;
 		
 		
 		m_multiplerFillBarValue += p_points;
