@@ -95,7 +95,7 @@ public class CameraSetup : MonoBehaviour
 			{	
 				mInstance.m_globalFloor.renderer.sharedMaterial.SetFloat("_Fresnelsize", 0.4f);
 				
-				mInstance.m_globalFloor_withTexture.transform.position 	= new Vector3(0, -40, 00);
+				mInstance.m_globalFloor_withTexture.transform.position 	= new Vector3(0, -40, 0);
 			}
 		}
 		else

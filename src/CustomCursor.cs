@@ -1,12 +1,12 @@
 using UnityEngine;
 
+/// <summary>
+/// Keeps a joystick-driven cursor inside the tk2d camera's native resolution, centred on zero.
+/// </summary>
 public class CustomCursor : MonoBehaviour 
 {
 	public GameObject m_customCursorImage;
 	
-	/// <summary>
-	/// Keeps a joystick-driven cursor inside the tk2d camera's native resolution, centred on zero.
-	/// </summary>
 	float m_offsetX;
 	float m_offsetY;
 	

@@ -34,7 +34,7 @@ public class FollowPosition : MonoBehaviour
 			{
 				if (followX == true && followY == true && followZ == true)
 				{
-					transform.position 	= new Vector3(m_transformToFollow.position.x, m_transformToFollow.position.y, m_transformToFollow.position.z);
+					transform.position 	= m_transformToFollow.position;
 				}
 				else if (followX == true && followY == true)
 				{

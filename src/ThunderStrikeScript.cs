@@ -39,7 +39,7 @@ public class ThunderStrikeScript : MonoBehaviour
 						false, 
 						null, 
 						0.25f, 
-						new Vector3(0.0f,0.0f,0.0f)
+						Vector3.zero
 						);
 				}
 			}
