@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules, branches and error paths that the jobs rest on, related cases grouped.
+/// The game's rules and their edge cases, related cases grouped.
 /// </summary>
 public class RuleTests : PlayTest
 {

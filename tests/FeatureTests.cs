@@ -2,9 +2,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job, through the start's scene, driven by input and frames where the job has input.
+/// Each of the game's features played through the start's scene, driven by input and frames.
 /// </summary>
-public class JobTests : PlayTest
+public class FeatureTests : PlayTest
 {
 	[Fact]
 	public void StartResumesTheSavedCampaign()
